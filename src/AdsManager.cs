@@ -1,0 +1,78 @@
+using UnityEngine;
+
+public class AdsManager {
+    private static AdsManager mManager;
+
+    public OnAdsResult onAdsPlay;
+    public delegate void OnAdsResult(ResultType type);
+
+    public enum ResultType {
+        Start,Success,Fail
+    }
+
+    private readonly string id1 = "YOUR_AD_UNIT_ID";
+    private AdsManager() {
+        Init();
+    }
+
+    public static AdsManager GetInstance() {
+        if (mManager == null) {
+            mManager = new AdsManager();
+        }
+        return mManager;
+    }
+
+    public void Init() {
+        Mintegral.setConsentStatusInfoType(1);
+
+        Mintegral.initMTGSDK("YOUR_APP_ID", "YOUR_APP_KEY");
+        string[] array = { id1 };
+        Mintegral.loadRewardedVideoPluginsForAdUnits(array);
+
+        MintegralManager.onRewardedVideoLoadSuccessEvent += (string adUnitId) => {
+        };
+
+         MintegralManager.onRewardedVideoClosedEvent += (MintegralManager.MTGRewardData rewardData) => {
+         };
+
+        MintegralManager.onRewardedVideoFailedEvent += (string errorMsg) => {
+            // 奖励视频加载失败监听:错误信息
+            if (onAdsPlay != null) {
+                onAdsPlay(ResultType.Fail);
+            }
+        };
+
+        MintegralManager.onRewardedVideoShownFailedEvent += (string errorMsg) => {
+            // 奖励视频播放失败监听:错误信息
+            if (onAdsPlay != null) {
+                onAdsPlay(ResultType.Fail);
+            }
+        };
+
+        MintegralManager.onRewardedVideoShownEvent += () => {
+            if (onAdsPlay != null) {
+                onAdsPlay(ResultType.Success);
+            }
+            PreloadAd(); //再次加载视频广告
+        };
+        PreloadAd();
+    }
+
+    public void PreloadAd() {
+       Mintegral.requestRewardedVideo(id1);
+    }
+
+    public void ShowAds(OnAdsResult onAds) {
+        this.onAdsPlay = onAds;
+        if (Mintegral.isVideoReadyToPlay(id1)) {
+            Mintegral.showRewardedVideo(id1, "rewardid", "userId");
+        } else {
+            onAdsPlay(ResultType.Fail);
+        }
+    }
+
+    public void OnApplicationPause(bool pauseStatus) {
+        if (pauseStatus) {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// A clock-only entity that keeps game time running while no activity is in progress.
+/// </summary>
+public class FreeTimer : Entity {
+    void Awake() {
+        mIsAwalys = true;
+    }
+}

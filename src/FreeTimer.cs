@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class FreeTimer : MonoBehaviour {
+    public int RewardTime = 10;
+
+    void Update() {
+    }
+}
