@@ -262,7 +262,7 @@ public class BattleUnit : MonoBehaviour {
     /// <summary>
     /// 普攻
     /// </summary>
-    public void Attack(BattleUnit target, Items its, float exp) {
+    public void Attack(BattleUnit target, Items its, float exp = 0) {
         // An attack only starts from the Wait state, so a unit that is already acting ignores
         // further attack calls.
         switch (currActType) {

@@ -1,7 +1,7 @@
 /// <summary>
 /// A clock-only entity that keeps game time running while no activity is in progress.
 /// </summary>
-public class FreeTimer : Entity {
+public partial class FreeTimer : Entity {
     void Awake() {
         mIsAwalys = true;
     }

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class FreeTimer : MonoBehaviour {
+public partial class FreeTimer : Entity {
     public int RewardTime = 10;
 
     void Update() {
