@@ -125,7 +125,7 @@ public class MainStory004:StoryTask
                     // character, including the "单_" prefix.
                     case "单_杜洵":
                         if ((bool)obj) {
-                            mGameCtl.awardLayout.ShowSelect("击败杜洵，从下面选择两项奖励吧！", 2, new string[] { "手套×3", "银两+200", "属性点+5", "毒袖箭×2" }, delegate (List<int> slts) {
+                            mGameCtl.awardLayout.ShowSelect("击败杜洵，从下面选择两项奖励吧！", 2, new string[] { "手套×3", "银两+200", "属性点+5", "毒袖针×2" }, delegate (List<int> slts) {
                                 foreach (int i in slts) {
                                     switch (i) {
                                         case 0:
@@ -138,8 +138,6 @@ public class MainStory004:StoryTask
                                             mGameCtl.GetPlayerTeam().ChangeFood(5);
                                             break;
                                         case 3:
-                                            // The option text reads "毒袖箭", but the item added to
-                                            // the pack is "毒袖针".
                                             mPack.AddItems("毒袖针", 2);
                                             break;
                                     }

@@ -96,9 +96,8 @@ public class MainStory008 : StoryTask
 									case 3:
 										mPack.AddItems("剑", 2);
 										break;
-									// The label for index 4 reads 刀×1, yet this case adds 2.
 									case 4:
-										mPack.AddItems("刀", 2);
+										mPack.AddItems("刀", 1);
 										break;
 									}
 
