@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using HedgehogTeam.EasyTouch;
 using UnityEngine;
 using UnityEngine.UI;
@@ -39,6 +40,9 @@ public class ActionLayout : BaseLayout {
                 break;
             case MessageManager.Type.Action_StartBattle://开始战斗
                 TriggerBattle(obj);
+                break;
+            case MessageManager.Type.Action_ShowResult://显示结果
+                ShowResult(obj);
                 break;
             case MessageManager.Type.Action_GoToCity://前往主城
                 TriggerGoCity((Entity)obj);
@@ -87,6 +91,22 @@ public class ActionLayout : BaseLayout {
 
 
     /// <summary>
+    /// 显示结果: an item goes into the player's pack and its name is shown; a text shows the part
+    /// after its last '|'.
+    /// </summary>
+    public void ShowResult(object obj) {
+        if (obj is Items) {
+            Items its = (Items)obj;
+            gameCtl.GetPlayerTeam().GetPack().AddItems(its, its.count);
+            textTip.text = its.name;
+        }
+        else {
+            string str = (string)obj;
+            textTip.text = str.Substring(str.LastIndexOf('|') + 1);
+        }
+    }
+
+    /// <summary>
     /// 触发前往主城
     /// </summary>
     public void TriggerGoCity(Entity e) {
@@ -108,9 +128,20 @@ public class ActionLayout : BaseLayout {
         mCurrEntity.PauseAction();
         btlCtl.gameObject.SetActive(true);
         btlCtl.groupL.SetTeam(gameCtl.GetPlayerTeam());
-        // Only a Team is set as the enemy group; other payloads leave the right group as it was.
+        // A Team is the enemy group as it is; units met on a search (a Unit or a List<Unit>) make a
+        // new team, named after its first unit. Other payloads leave the right group as it was.
+        List<Unit> units = obj is Unit ? new List<Unit> { (Unit)obj } : obj as List<Unit>;
         if (obj is Team) {
             btlCtl.groupR.SetTeam(obj as Team);
+        }
+        else if (units != null) {
+            Team team = new Team();
+            team.name = units[0].name;
+            foreach (Unit u in units) {
+                u.isSelect = true;
+                team.AddUnit(u);
+            }
+            btlCtl.groupR.SetTeam(team);
         }
         btlCtl.InitItems();
     }

@@ -127,6 +127,11 @@ public class ItemsManager {
                     result.des = "致盲敌人，降低其45%命中率，持续4回合";
                 }
                 break;
+            case "ShuZhi": {
+                    result = new Items();
+                    result.des = "树枝";
+                }
+                break;
             case "毒袖针": {
                     result = new WeaponItems();
                     wp = (WeaponItems)result;
