@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using LitJson;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -34,9 +36,34 @@ public static class PlayerRun {
             var err = p.StandardError.ReadToEndAsync();
             string output = p.StandardOutput.ReadToEnd();
             Assert.True(p.WaitForExit(120000), "the Player did not end");
+            string dump = Environment.GetEnvironmentVariable("PLAYER_DUMP");
+            if (dump != null) {
+                File.AppendAllText(dump, commands + "\n" + output + err.Result + "\n");
+            }
             Assert.DoesNotContain("Exception", err.Result);
             return output;
         }
+    }
+
+    /// <summary>A working directory whose PlayerPrefs hold a saved team at chapter, made by the game's own classes.</summary>
+    public static string SavedGame(int chapter, Action<Team> change) {
+        Team team = TeamManager.GetInstance().GetTeam("尚武堂");
+        change(team);
+        team.Save();
+        return NewDir("{\"CurrentChapter\": " + chapter + ", \"allChapter\": " + chapter + ", \"Save" + chapter + "\": \""
+            + DES.Encode(JsonMapper.ToJson(team), "dln$") + "\"}");
+    }
+
+    /// <summary>A hero strong enough to win every fight at once.</summary>
+    public static void Strong(Team team) {
+        Unit hero = team.units[0];
+        hero.hp = hero.maxHp = 5000;
+        hero.atk = 500;
+        hero.spd = 100;
+    }
+
+    public static string Taps(int n) {
+        return string.Join(";", Enumerable.Repeat("tap", n));
     }
 
     public static string Run(string commands, int seed = 1) {
