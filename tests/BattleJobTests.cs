@@ -33,7 +33,7 @@ public class BattleJobTests {
             team.GetPack().AddItems("剑", 2);
             team.GetPack().AddItems("闪避镜", 1);
         });
-        string output = Run(dir, ToBattle + ";click 开始战斗;look;wait 0.2;look;wait 0.4;click 闪避镜;click 闪避镜;wait 1.6;click 剑;click 目标1;wait 2;toggle 银两+100;tap");
+        string output = Run(dir, ToBattle + ";click 开始战斗;look;wait 0.2;look;wait 0.4;click 闪避镜;click 闪避镜;wait 1.6;click 剑;click 目标1;wait 2;toggle 属性点+2;click 否;tap");
         Assert.Contains("我方: Progress_SPD 4/100", After(output, "click 开始战斗"));
         Assert.Contains("我方: Progress_SPD 44/100", After(output, "wait 0.2"));
         Assert.Contains("战斗: 再点一下装上", After(output, "wait 0.4"));
@@ -42,7 +42,8 @@ public class BattleJobTests {
         Assert.Contains("战斗: 剑：用剑攻击，有50%几率暴击", After(output, "click 剑"));
         Assert.Contains("敌方: 0/55", After(output, "click 目标1"));
         Assert.Contains("奖励: 击败了刺客，从下面选择一项奖励吧！", output);
-        Assert.Contains("银两: 200", After(output, "toggle 银两+100"));
+        Assert.Contains("食物: 2", After(output, "toggle 属性点+2"));
+        Assert.Contains("提示: 属性点增加了，是否现在升级属性", After(output, "toggle 属性点+2"));
         Assert.Contains("对话: 沿着蜿蜒的山路走，看到前方有个惊慌失措的樵夫", After(output, "click 目标1"));
     }
 

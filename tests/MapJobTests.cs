@@ -29,4 +29,14 @@ public class MapJobTests {
         Assert.Contains("行动: 捡到4两银子", output);
         Assert.Contains("银两: 14", output);
     }
+
+    [Fact]
+    public void ALostSearchFightCanBeFoughtAgainForSilver() {
+        string dir = SavedGame(9, team => team.units[0].hp = team.units[0].maxHp = 1);
+        string output = Run(dir, "tap;tap;click 树林;wait 4.2;click 开始战斗;wait 1.5;click 目标1;wait 3;click 20两再战", 1);
+        Assert.Contains("提示: 还差得远！", output);
+        string again = After(output, "click 20两再战");
+        Assert.Contains("银两: 80", again);
+        Assert.Contains("出战选择: [开始战斗]", again);
+    }
 }
