@@ -156,26 +156,25 @@ public class Scene {
         pl.contentTr = Panel(pack.transform, "BattlePack", "出战背包", true).transform;
         pl.pkCotentTr = Panel(pack.transform, "Store", "仓库", true).transform;
         pl.btnClose = Btn(pack.transform, "BtnClose", "关闭");
-        btl.layoutPack = pl;
 
         // 人物
         GameObject info = Panel(ui, "UnitInfoLayout", "人物");
-        UnitInfoLayout ui2 = gc.unitInfoLayout = info.AddComponent<UnitInfoLayout>();
-        ui2.gameCtl = gc;
-        ui2.img = Obj("Image", info.transform).AddComponent<Image>();
-        ui2.textName = Label(info.transform, "TextName", string.Empty);
-        ui2.textHP = Label(info.transform, "TextHP", string.Empty);
-        ui2.textATK = Label(info.transform, "TextATK", string.Empty);
-        ui2.textDEF = Label(info.transform, "TextDEF", string.Empty);
-        ui2.textSPD = Label(info.transform, "TextSPD", string.Empty);
-        ui2.textTeJi = Label(info.transform, "TextTeJi", string.Empty);
-        ui2.btnHP = Btn(info.transform, "BtnHP", "体力+");
-        ui2.btnATK = Btn(info.transform, "BtnATK", "攻击+");
-        ui2.btnDEF = Btn(info.transform, "BtnDEF", "防御+");
-        ui2.btnSPD = Btn(info.transform, "BtnSPD", "速度+");
-        ui2.sclv = Obj("List", info.transform);
-        ui2.unitTr = Obj("Content", ui2.sclv.transform).transform;
-        Btn(info.transform, "BtnClose", "关闭").onClick.AddListener(ui2.OnClose);
+        UnitInfoLayout unitLayout = gc.unitInfoLayout = info.AddComponent<UnitInfoLayout>();
+        unitLayout.gameCtl = gc;
+        unitLayout.img = Obj("Image", info.transform).AddComponent<Image>();
+        unitLayout.textName = Label(info.transform, "TextName", string.Empty);
+        unitLayout.textHP = Label(info.transform, "TextHP", string.Empty);
+        unitLayout.textATK = Label(info.transform, "TextATK", string.Empty);
+        unitLayout.textDEF = Label(info.transform, "TextDEF", string.Empty);
+        unitLayout.textSPD = Label(info.transform, "TextSPD", string.Empty);
+        unitLayout.textTeJi = Label(info.transform, "TextTeJi", string.Empty);
+        unitLayout.btnHP = Btn(info.transform, "BtnHP", "体力+");
+        unitLayout.btnATK = Btn(info.transform, "BtnATK", "攻击+");
+        unitLayout.btnDEF = Btn(info.transform, "BtnDEF", "防御+");
+        unitLayout.btnSPD = Btn(info.transform, "BtnSPD", "速度+");
+        unitLayout.sclv = Obj("List", info.transform);
+        unitLayout.unitTr = Obj("Content", unitLayout.sclv.transform).transform;
+        Btn(info.transform, "BtnClose", "关闭").onClick.AddListener(unitLayout.OnClose);
 
         // 提示
         GameObject tip = Panel(ui, "TipLayout", "提示");

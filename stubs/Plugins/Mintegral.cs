@@ -34,14 +34,13 @@ public static class Mintegral {
             MintegralManager.onRewardedVideoShownEvent();
         }
         if (MintegralManager.onRewardedVideoClosedEvent != null) {
-            MintegralManager.onRewardedVideoClosedEvent(new MintegralManager.MTGRewardData { rewardName = rewardId });
+            MintegralManager.onRewardedVideoClosedEvent(new MintegralManager.MTGRewardData());
         }
     }
 }
 
 public static class MintegralManager {
     public class MTGRewardData {
-        public string rewardName;
     }
 
     public static Action<string> onRewardedVideoLoadSuccessEvent;

@@ -71,7 +71,6 @@ namespace UnityEngine.UI {
     public class ContentSizeFitter : MonoBehaviour {
         public enum FitMode {
             Unconstrained,
-            MinSize,
             PreferredSize
         }
 

@@ -16,7 +16,6 @@ namespace UnityEngine {
 
     public static class Screen {
         public static int width { get { return 1280; } }
-        public static int height { get { return 720; } }
     }
 
     public static class Debug {
@@ -138,21 +137,12 @@ namespace UnityEngine {
     }
 
     public enum TextAnchor {
-        UpperLeft,
-        UpperCenter,
-        UpperRight,
-        MiddleLeft,
         MiddleCenter,
-        MiddleRight,
-        LowerLeft,
-        LowerCenter,
-        LowerRight
+        UpperLeft
     }
 
     public enum FontStyle {
         Normal,
-        Bold,
-        Italic,
-        BoldAndItalic
+        Bold
     }
 }

@@ -36,10 +36,6 @@ namespace UnityEngine {
             return !(a == b);
         }
 
-        public static implicit operator bool(Object o) {
-            return !IsNull(o);
-        }
-
         public override bool Equals(object other) {
             return other is Object o ? this == o : (other == null && IsNull(this));
         }
