@@ -48,6 +48,13 @@ public class Scene {
         return go;
     }
 
+    /// <summary>A layout on its panel, pointed at the game controller as the scene's field is.</summary>
+    private static T Layout<T>(GameObject panel, GameController gc) where T : BaseLayout, new() {
+        T layout = panel.AddComponent<T>();
+        layout.gameCtl = gc;
+        return layout;
+    }
+
     public static Scene Build() {
         Engine.BeginBuild();
         Scene s = new Scene();
@@ -83,8 +90,7 @@ public class Scene {
 
         // 地图
         map = Panel(ui, "SmallMap", "地图", true);
-        gc.smallMap = map.AddComponent<SmallMap>();
-        gc.smallMap.gameCtl = gc;
+        gc.smallMap = Layout<SmallMap>(map, gc);
         gc.smallMap.contenTr = Obj("Content", map.transform).transform;
         Place<ShuLin>(gc.smallMap.contenTr, "ShuLin", "树林");
         Place<JiShi>(gc.smallMap.contenTr, "JiShi", "集市");
@@ -104,8 +110,7 @@ public class Scene {
 
         // 行动
         GameObject action = Panel(ui, "ActionLayout", "行动");
-        ActionLayout al = gc.actionLayout = action.AddComponent<ActionLayout>();
-        al.gameCtl = gc;
+        ActionLayout al = gc.actionLayout = Layout<ActionLayout>(action, gc);
         al.sldActProgress = Obj("Progress", action.transform).AddComponent<Slider>();
         al.textTip = Label(action.transform, "TextTip", string.Empty);
         al.btnStop = Btn(action.transform, "BtnStop", "停止");
@@ -115,16 +120,14 @@ public class Scene {
 
         // 出战选择
         GameObject select = Panel(ui, "BattleSelectLayout", "出战选择");
-        BattleSelectLayout bs = gc.battleSelectLayout = select.AddComponent<BattleSelectLayout>();
-        bs.gameCtl = gc;
+        BattleSelectLayout bs = gc.battleSelectLayout = Layout<BattleSelectLayout>(select, gc);
         bs.chuZhanTr = Panel(select.transform, "ChuZhan", "出战", true).transform;
         bs.teamTr = Panel(select.transform, "Team", "队伍", true).transform;
         bs.btnStart = Btn(select.transform, "BtnStart", "开始战斗");
 
         // 福利
         GameObject rewardPanel = Panel(ui, "RewardLayout", "福利");
-        RewardLayout rl = gc.rewardLayout = rewardPanel.AddComponent<RewardLayout>();
-        rl.gameCtl = gc;
+        RewardLayout rl = gc.rewardLayout = Layout<RewardLayout>(rewardPanel, gc);
         rl.textContent = Label(rewardPanel.transform, "TextContent", string.Empty);
         rl.btnGold = Btn(rewardPanel.transform, "BtnGold", "银两");
         rl.btnProp = Btn(rewardPanel.transform, "BtnProp", "属性点");
@@ -137,8 +140,7 @@ public class Scene {
 
         // 商店
         GameObject shop = Panel(ui, "ShopLayout", "商店");
-        ShopLayout sh = gc.shopLayout = shop.AddComponent<ShopLayout>();
-        sh.gameCtl = gc;
+        ShopLayout sh = gc.shopLayout = Layout<ShopLayout>(shop, gc);
         sh.contentTr = Obj("Content", shop.transform).transform;
 
         // 奖励
@@ -150,8 +152,7 @@ public class Scene {
 
         // 背包
         GameObject pack = Panel(ui, "PackLayout", "背包");
-        PackLayout pl = gc.packLayout = pack.AddComponent<PackLayout>();
-        pl.gameCtl = gc;
+        PackLayout pl = gc.packLayout = Layout<PackLayout>(pack, gc);
         pl.textBtlCount = Label(pack.transform, "TextBtlCount", string.Empty);
         pl.contentTr = Panel(pack.transform, "BattlePack", "出战背包", true).transform;
         pl.pkCotentTr = Panel(pack.transform, "Store", "仓库", true).transform;
@@ -159,8 +160,7 @@ public class Scene {
 
         // 人物
         GameObject info = Panel(ui, "UnitInfoLayout", "人物");
-        UnitInfoLayout unitLayout = gc.unitInfoLayout = info.AddComponent<UnitInfoLayout>();
-        unitLayout.gameCtl = gc;
+        UnitInfoLayout unitLayout = gc.unitInfoLayout = Layout<UnitInfoLayout>(info, gc);
         unitLayout.img = Obj("Image", info.transform).AddComponent<Image>();
         unitLayout.textName = Label(info.transform, "TextName", string.Empty);
         unitLayout.textHP = Label(info.transform, "TextHP", string.Empty);
