@@ -4,7 +4,7 @@
 //   click LABEL [N]     click the N-th button labelled LABEL in the front-most open panel
 //   toggle LABEL [N]    switch the toggle in the row labelled LABEL
 //   wait SECONDS        run frames for that long
-//   look                print everything visible
+//   look                print everything visible (an unlabelled button by its name)
 //   quit
 // "--seed N" seeds the game's Random, so a run can be repeated.
 // After each command it prints each visible text that appeared or changed, as "Panel: text".
@@ -264,9 +264,13 @@ public static class Program {
             if (t != null && t.enabled && !string.IsNullOrEmpty(t.text)) {
                 Console.WriteLine(CaptionOf(go) + ": " + Display(t));
             }
+            Button b = go.GetComponent<Button>();
+            if (b != null && string.IsNullOrEmpty(LabelOf(b))) {
+                Console.WriteLine(CaptionOf(go) + ": [" + go.name.Replace("(Clone)", string.Empty) + "]");
+            }
             Slider s = go.GetComponent<Slider>();
             if (s != null) {
-                Console.WriteLine(CaptionOf(go) + ": " + go.name + " " + (int)s.value + "/" + (int)s.maxValue);
+                Console.WriteLine(CaptionOf(go) + ": " + go.name + " " + s.value.ToString("0.##", CultureInfo.InvariantCulture) + "/" + s.maxValue.ToString("0.##", CultureInfo.InvariantCulture));
             }
         }
     }

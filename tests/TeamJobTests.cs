@@ -25,10 +25,13 @@ public class TeamJobTests {
 
     [Fact]
     public void PointsRaiseAUnitsStats() {
-        string output = Run(SavedGame(9, team => team.food = 3), "tap;click 人物;click 攻击+;click 攻击+;tap;click 速度+;click 体力+");
+        string output = Run(SavedGame(9, team => { team.food = 3; team.AddUnit(UnitManager.GetInstance().GetUnit("杨越")); }),
+            "tap;click 人物;look;click ItemUnitInfo 2;click 攻击+;click 攻击+;tap;click 速度+;click 体力+");
         Assert.Contains("人物: ---", output);
         Assert.Contains("人物: 技能：无", output);
-        Assert.Contains("人物: 攻击 8", output);
+        Assert.Contains("人物: [ItemUnitInfo]", After(output, "look"));
+        Assert.Contains("人物: 杨越", After(output, "click ItemUnitInfo 2"));
+        Assert.Contains("人物: 攻击 14", output);
         Assert.Contains("食物: 1", output);
         Assert.Contains("提示: 属性点不足", After(output, "click 攻击+"));
         Assert.Contains("人物: 速度 41", After(output, "click 速度+"));
