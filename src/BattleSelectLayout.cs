@@ -140,8 +140,8 @@ public class BattleSelectLayout : BaseLayout
     }
 
     /// <summary>
-    /// Spends food to restore health at 10 health per food. Example: with 35 missing health, 35/10
-    /// is 3, and since 3 is greater than 1 one extra is added, so 4 food are used and 40 health is
+    /// Spends food to restore health at 10 health per food, rounded up. Example: with 35 missing
+    /// health, 35/10 is 3, and the remainder of 5 adds one, so 4 food are used and 40 health is
     /// restored. The cost is capped by the food held.
     /// </summary>
     public static void SetRecoverButton(GameController gameCtl, GameObject item, Unit u)
@@ -152,7 +152,7 @@ public class BattleSelectLayout : BaseLayout
             // Missing health of 1 or less does nothing.
             if (hpValue > 1)
             {
-                int addExt = ((int) hpValue/10) > 1 ? 1 : 0;
+                int addExt = ((int) hpValue%10) > 0 ? 1 : 0;
                 int foodCount = (int) hpValue/10 + addExt;
                 Team team = gameCtl.GetPlayerTeam();
                 if (team.food <= 0)

@@ -8,18 +8,20 @@ public class BattleJobTests {
     [Fact]
     public void FightersAreChosenAndHealedBeforeTheBattle() {
         string dir = SavedGame(1, team => {
-            team.units[0].hp = 20;
-            team.food = 2;
+            team.units[0].hp = 30;
+            team.food = 3;
             foreach (string name in new[] { "贾道扬", "陆辰风", "林如絮" }) {
                 team.AddUnit(UnitManager.GetInstance().GetUnit(name));
             }
+            team.units[1].hp -= 20;
         });
-        string output = Run(dir, ToBattle + ";look;click 恢复;tap;look;click 恢复;tap;click 出战;click 出战;click 出战;tap;click 队伍;click 队伍;click 队伍;click 开始战斗;tap;click 出战 3;click 开始战斗");
+        string output = Run(dir, ToBattle + ";look;click 恢复;tap;look;click 恢复 2;tap;click 恢复 2;tap;click 出战;click 出战;click 出战;tap;click 队伍;click 队伍;click 队伍;click 开始战斗;tap;click 出战 3;click 开始战斗");
         Assert.Contains("出战: ---", output);
         Assert.Contains("队伍: 林如絮", output);
-        Assert.Contains("出战: HP 0.4/1", output);
+        Assert.Contains("出战: HP 0.6/1", output);
         Assert.Contains("提示: 总共消耗了2食物 (1食物恢复10体力)", output);
-        Assert.Contains("出战: HP 0.8/1", After(output, "look"));
+        Assert.Contains("出战: HP 1/1", After(output, "look"));
+        Assert.Contains("提示: 总共消耗了1食物 (1食物恢复10体力)", output);
         Assert.Contains("食物: 0", output);
         Assert.Contains("提示: 没有食物了", output);
         Assert.Contains("提示: 最多3人出战", output);
