@@ -197,6 +197,7 @@ public class Pack
                 // Only the battle list is used. The stack is returned even when its count reaches
                 // zero or below and it is removed.
                 item.count -= count;
+                ChangeCount(-count);
                 items = item;
                 if (item.count <= 0) {
                     mBattleItemsList.Remove(item);

@@ -59,6 +59,7 @@ public class PackRuleTests {
         Assert.NotNull(pack.FindItems("ShuZhi", 3));
         pack.UseItems("ShuZhi", 3);
         Assert.Equal(0, pack.CountItems("ShuZhi"));
+        Assert.Equal(0, pack.GetBtlCount());
         Assert.Empty(pack.GetBattleItemsList());
     }
 }
