@@ -129,6 +129,7 @@ public class BattelController : BaseController {
     public void InitItems() {
         Utils.RemoveAllChilds(layoutItemsTr);
 
+        btnNolAtk.GetComponent<Button>().onClick.RemoveAllListeners();
         btnNolAtk.GetComponent<Button>().onClick.AddListener(() => {
             AudioManager.GetInstance().Play("button");
             SelectBtn(groupL.nolWp, btnNolAtk);
@@ -208,13 +209,13 @@ public class BattelController : BaseController {
                 groupL.StartRound();
                 JumpText.Jump(groupL.GetUnit().transform, JumpTextColor.Blue, 1, mCurrTmp.items.name);
                 textAmL.text = "防具：" + mCurrTmp.items.name;
+                groupL.currArmor = (ArmorItems)its;
                 AudioManager.GetInstance().Play("NextDlg");
                 UseItems();
                 groupL.GetUnit().EndRound();
             }
             mCurrTmp.items = its;
             mCurrTmp.image = image;
-            groupL.currArmor = (ArmorItems)its;
             
         }
         textInfo.color = Color.black;

@@ -88,7 +88,7 @@ public class Buffer
     }
 
     public bool IsOver() {
-        // The effect counts as over when either the timer has finished or no rounds are left.
-        return mIsTimeOver || mRoundCount <= 0;
+        // The effect counts as over when the timer has finished and no rounds are left.
+        return mIsTimeOver && mRoundCount <= 0;
     }
 }

@@ -5,6 +5,9 @@ public class BufferDu : Buffer
 {
     float mPercent;
     public override void OnAttach() {
+        if (bufferObj != null) {
+            GameObject.Destroy(bufferObj);
+        }
         bufferObj = ResourceManager.GetInstance().CreateUIByName("Du");
         bufferObj.transform.SetParent(mUnit.bufferPanel);
         bufferObj.transform.localScale = Vector3.one;

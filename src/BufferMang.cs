@@ -5,6 +5,9 @@ public class BufferMang : Buffer
 {
     int mObbs;
     public override void OnAttach() {
+        if (bufferObj != null) {
+            GameObject.Destroy(bufferObj);
+        }
         bufferObj = ResourceManager.GetInstance().CreateUIByName("Mang");
         bufferObj.transform.SetParent(mUnit.bufferPanel);
         bufferObj.transform.localScale = Vector3.one;

@@ -8,6 +8,9 @@ public class BufferYun : Buffer
         mTime = 1;
         mUnit.PauseAct();
 
+        if (bufferObj != null) {
+            GameObject.Destroy(bufferObj);
+        }
         bufferObj = ResourceManager.GetInstance().CreateUIByName("Yun");
         bufferObj.transform.SetParent(mUnit.bufferPanel);
         bufferObj.transform.localScale = Vector3.one;

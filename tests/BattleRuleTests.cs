@@ -1,3 +1,5 @@
+using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 /// <summary>Battle rules, on the battle of the in-process scene.</summary>
@@ -41,6 +43,7 @@ public class BattleRuleTests {
         BattelController btl = Start("狼1");
         BufferDu du = btl.groupR.battleUnits[0].bufferHandle.du;
         du.AttachUnitRound(0.1f, 2);
+        Assert.False(du.IsOver());
         du.EndRound();
         Assert.Equal(54, btl.groupR.GetHp());
         du.AttachUnitRound(0.05f, 3);
@@ -62,8 +65,32 @@ public class BattleRuleTests {
         Assert.Equal(55, hero.GetUnit().GetMz());
         mang.AttachUnitRound(30, 1);
         Assert.Equal(55, hero.GetUnit().GetMz());
+        mang.AttachUnitRound(50, 1);
+        Assert.Equal(50, hero.GetUnit().GetMz());
+        InProcess.Frames(0.02f);
+        Assert.Equal(1, hero.bufferPanel.childCount);
         mang.EndRound();
         Assert.Equal(100, hero.GetUnit().GetMz());
+    }
+
+    [Fact]
+    public void OneTapOnAnArmourCardOnlyPicksItAndASecondPutsItOn() {
+        InProcess.Controller.GetPlayerTeam().GetPack().AddItems("闪避镜", 1);
+        BattelController btl = Start("狼1");
+        btl.groupL.currArmor = null;
+        for (int i = 0; i < 500 && !btl.layoutAtk.gameObject.activeSelf; i++) {
+            InProcess.Frames(0.02f);
+        }
+        Transform card = null;
+        for (int i = 0; i < btl.layoutItemsTr.childCount; i++) {
+            if (ItemsManager.GetInstance().GetItems(btl.layoutItemsTr.GetChild(i).GetComponentInChildren<Text>().text) is ArmorItems) {
+                card = btl.layoutItemsTr.GetChild(i);
+            }
+        }
+        card.GetComponent<Button>().onClick.Invoke();
+        Assert.Null(btl.groupL.currArmor);
+        card.GetComponent<Button>().onClick.Invoke();
+        Assert.Equal(card.GetComponentInChildren<Text>().text, btl.groupL.currArmor.name);
     }
 
     [Fact]

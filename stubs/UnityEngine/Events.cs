@@ -21,6 +21,10 @@ namespace UnityEngine.Events {
             mCalls.Remove(call);
         }
 
+        public void RemoveAllListeners() {
+            mCalls.Clear();
+        }
+
         public void Invoke() {
             foreach (UnityAction call in mCalls.ToArray()) {
                 call();
