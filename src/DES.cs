@@ -76,7 +76,7 @@ public class DES {
             }
             numArray[i - int_0] = num4;
         }
-        if ((bytes[length - 1] > 0x7f) && (numArray[int_1 - 1] == 1)) {
+        if ((bytes[length - 1] > 0x7f) && (numArray[int_1 - 1] == 1) && (length < bytes.Length)) {
             num2 = int_1 + 1;
         }
         buffer = new byte[num2];

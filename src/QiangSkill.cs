@@ -67,7 +67,7 @@ public class QiangSkill : Skill
         }
         else
         {
-            GetTJSk(TJEnum.JianFa1).bd_count = 0;
+            GetTJSk(TJEnum.QiangFa1).bd_count = 0;
         }
         return val;
     }

@@ -8,6 +8,7 @@ public class ShopLayout : BaseLayout
     // Use this for initialization
     public Transform contentTr;
     ShangPu mShangPu;
+    int mLv;
     void Start()
     {
 
@@ -23,9 +24,10 @@ public class ShopLayout : BaseLayout
 
                 // Rebuilds the list only when a shop of a different level opens; reopening the
                 // same level reuses the existing item buttons.
-                if (mShangPu == null || mShangPu.GetLv() != ((ShangPu)obj).GetLv())
+                if (mShangPu == null || mLv != ((ShangPu)obj).GetLv())
                 {
                     mShangPu = (ShangPu)obj;
+                    mLv = mShangPu.GetLv();
                     UpdateShop(mShangPu.GetKeyNames());
 
                 }

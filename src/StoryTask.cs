@@ -108,6 +108,7 @@ public class StoryTask
         PlaceDlgItem item = new PlaceDlgItem();
         item.keyName = keyName;
         item.call = call;
+        mDialogList.Add(item);
     }
 
     public List<DialogItem> GetDialogList()

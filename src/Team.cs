@@ -77,9 +77,9 @@ public class Team
 
     //尽量平均消耗
     public void UpdateHp(int hp) {
-        // Health is scaled by the same ratio for each unit. With hp 60 of maxHp 120, a unit at 50
-        // drops to 25. Needs UpdateStatus first so maxHp is set.
-        float per = (float)hp / maxHp;
+        // Health is scaled by the same ratio for each unit. With hp 60 of a current total of 120, a
+        // unit at 50 drops to 25. Needs UpdateStatus first so the current total is set.
+        float per = (float)hp / this.hp;
         foreach (Unit u in units) {
             if (u.isSelect) {
                 u.hp = (int)(u.hp * per);
