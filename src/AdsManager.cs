@@ -10,7 +10,7 @@ public class AdsManager {
         Start,Success,Fail
     }
 
-    private readonly string id1 = "YOUR_AD_UNIT_ID";
+    private readonly string rewardedVideoUnitId = "YOUR_AD_UNIT_ID";
     private AdsManager() {
         Init();
     }
@@ -26,8 +26,7 @@ public class AdsManager {
         Mintegral.setConsentStatusInfoType(1);
 
         Mintegral.initMTGSDK("YOUR_APP_ID", "YOUR_APP_KEY");
-        string[] array = { id1 };
-        Mintegral.loadRewardedVideoPluginsForAdUnits(array);
+        Mintegral.loadRewardedVideoPluginsForAdUnits(new string[] { rewardedVideoUnitId });
 
         MintegralManager.onRewardedVideoLoadSuccessEvent += (string adUnitId) => {
         };
@@ -59,13 +58,13 @@ public class AdsManager {
     }
 
     public void PreloadAd() {
-       Mintegral.requestRewardedVideo(id1);
+       Mintegral.requestRewardedVideo(rewardedVideoUnitId);
     }
 
     public void ShowAds(OnAdsResult onAds) {
         this.onAdsPlay = onAds;
-        if (Mintegral.isVideoReadyToPlay(id1)) {
-            Mintegral.showRewardedVideo(id1, "rewardid", "userId");
+        if (Mintegral.isVideoReadyToPlay(rewardedVideoUnitId)) {
+            Mintegral.showRewardedVideo(rewardedVideoUnitId, "rewardid", "userId");
         } else {
             onAdsPlay(ResultType.Fail);
         }

@@ -148,12 +148,12 @@ public class BattleSelectLayout : BaseLayout
     {
         item.transform.Find("BtnRecover").GetComponent<Button>().onClick.AddListener(delegate
         {
-            float hpValue = u.maxHp - u.hp;
+            int hpValue = u.maxHp - u.hp;
             // Missing health of 1 or less does nothing.
             if (hpValue > 1)
             {
-                int addExt = ((int) hpValue%10) > 0 ? 1 : 0;
-                int foodCount = (int) hpValue/10 + addExt;
+                int addExt = hpValue % 10 > 0 ? 1 : 0;
+                int foodCount = hpValue / 10 + addExt;
                 Team team = gameCtl.GetPlayerTeam();
                 if (team.food <= 0)
                 {

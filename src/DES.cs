@@ -33,54 +33,53 @@ public class DES {
         return Convert.ToBase64String(mStream.ToArray());
     }
 
-    public static string GetSubString(string string_0, int int_0, string string_1) {
-        return GetSubString(string_0, 0, int_0, string_1);
+    public static string GetSubString(string str, int length, string suffix) {
+        return GetSubString(str, 0, length, suffix);
     }
 
-    public static string GetSubString(string string_0, int int_0, int int_1, string string_1) {
-        char[] chars = Encoding.UTF8.GetChars(Encoding.UTF8.GetBytes(string_0));
+    public static string GetSubString(string str, int start, int length, string suffix) {
+        char[] chars = Encoding.UTF8.GetChars(Encoding.UTF8.GetBytes(str));
         foreach (char ch in chars) {
             if (ch > 0x800 && ch < 0x4e00 || ch > 0xac00 && ch < 0xd7a3) {
-                if (int_0 < string_0.Length) {
-                    return string_0.Substring(int_0, (int_1 + int_0) > string_0.Length ? (string_0.Length - int_0) : int_1);
+                if (start < str.Length) {
+                    return str.Substring(start, (length + start) > str.Length ? (str.Length - start) : length);
                 }
                 return string.Empty;
             }
         }
-        if (int_1 < 0) {
-            return string_0;
+        if (length < 0) {
+            return str;
         }
-        byte[] bytes = Encoding.Default.GetBytes(string_0);
-        if (bytes.Length <= int_0) {
-            return string_0;
+        byte[] bytes = Encoding.Default.GetBytes(str);
+        if (bytes.Length <= start) {
+            return str;
         }
-        int length = bytes.Length;
-        if (bytes.Length <= (int_0 + int_1)) {
-            int_1 = bytes.Length - int_0;
-            string_1 = string.Empty;
+        int end = bytes.Length;
+        if (bytes.Length <= (start + length)) {
+            length = bytes.Length - start;
+            suffix = string.Empty;
         } else {
-            length = int_1 + int_0;
+            end = length + start;
         }
-        int num2 = int_1;
-        int[] numArray = new int[int_1];
-        byte[] buffer = null;
-        int num4 = 0;
-        for (int i = int_0; i < length; i++) {
+        int copyLength = length;
+        int[] runPos = new int[length];
+        int pos = 0;
+        for (int i = start; i < end; i++) {
             if (bytes[i] > 0x7f) {
-                num4++;
-                if (num4 == 3) {
-                    num4 = 1;
+                pos++;
+                if (pos == 3) {
+                    pos = 1;
                 }
             } else {
-                num4 = 0;
+                pos = 0;
             }
-            numArray[i - int_0] = num4;
+            runPos[i - start] = pos;
         }
-        if ((bytes[length - 1] > 0x7f) && (numArray[int_1 - 1] == 1) && (length < bytes.Length)) {
-            num2 = int_1 + 1;
+        if ((bytes[end - 1] > 0x7f) && (runPos[length - 1] == 1) && (end < bytes.Length)) {
+            copyLength = length + 1;
         }
-        buffer = new byte[num2];
-        Array.Copy(bytes, int_0, buffer, 0, num2);
-        return (Encoding.Default.GetString(buffer) + string_1);
+        byte[] buffer = new byte[copyLength];
+        Array.Copy(bytes, start, buffer, 0, copyLength);
+        return (Encoding.Default.GetString(buffer) + suffix);
     }
 }

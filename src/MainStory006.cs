@@ -79,7 +79,7 @@ public class MainStory006 : StoryTask
 				// The unit is looked up by its display name, so that key must match the one
 				// UnitManager stores.
 				mGameCtl.GetPlayerTeam().AddUnit(UnitManager.GetInstance().GetUnit("杜洵"));
-				mGameCtl.tipLayout.Show((string)null, "杜洵加入队伍", true);
+				mGameCtl.tipLayout.Show(null, "杜洵加入队伍", true);
 			}
 			else
 			{
@@ -156,7 +156,7 @@ public class MainStory006 : StoryTask
 							// The player picks 3 of the 6 labels, and each selected index maps to
 							// the case with the same position. Reordering the array without
 							// reordering the cases would grant the wrong rewards.
-							mGameCtl.awardLayout.ShowSelect("击败野兽，从下面选择三项奖励吧！", 3, new string[]{"闪避镜×1", "抗伤盾×1", "毒袖针×2", "枪×3", "属性点+6", "银两+300"}, (slts=>{
+							mGameCtl.awardLayout.ShowSelect("击败野兽，从下面选择三项奖励吧！", 3, new string[]{"闪避镜×1", "抗伤盾×1", "毒袖针×2", "枪×3", "属性点+6", "银两+300"}, slts=>{
 								foreach(int slot in slts)
 								{
 									switch(slot)
@@ -183,7 +183,7 @@ public class MainStory006 : StoryTask
 									}
 
 								}
-							}));
+							});
 							// Next() is called as soon as the selection panel is shown, without
 							// waiting for the player's choice.
 							mChapterDialog.Next();

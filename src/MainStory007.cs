@@ -28,7 +28,7 @@ public class MainStory007 : StoryTask
 		AddDialog("yuansheng", "这有两套武功，你选其中一套学习", ()=>{
 			// Only one of the two techniques can be taken. Each index sets the technique type on
 			// the unit found under the key "---".
-			mGameCtl.awardLayout.ShowSelect("从下面选择一套武功吧！", 1, new string[]{"w技能一", "w技能二"}, (slts=>{
+			mGameCtl.awardLayout.ShowSelect("从下面选择一套武功吧！", 1, new string[]{"w技能一", "w技能二"}, slts=>{
 				// FindUnit is called with "---", so that key must name a unit in the player team,
 				// or unit has no value to set on.
 				Unit unit = mGameCtl.GetPlayerTeam().FindUnit("---");
@@ -44,7 +44,7 @@ public class MainStory007 : StoryTask
 						break;
 					}
 				}
-			}));
+			});
 		});
 		AddDialog("yuansheng", "既然你选择了这个，那我明天就开始教你");
 		AddDialog("zhujue", "谢袁师傅");
@@ -58,7 +58,7 @@ public class MainStory007 : StoryTask
 		AddDialog("yuansheng", "袁师傅过誉了，以后还望师傅能教我多一招半式呢");
 		AddDialog("yuansheng", "嗯，还要多加练习，我这里有些兵器，给你平日练习", ()=>{
 			// The player picks 2 of 5 options. Indices 0 to 4 follow the order of the label array.
-			mGameCtl.awardLayout.ShowSelect("请选择两项", 2, new string[]{"手套×2", "剑×2", "护腕×2", "枪×2", "刀×1"}, (slts=>{
+			mGameCtl.awardLayout.ShowSelect("请选择两项", 2, new string[]{"手套×2", "剑×2", "护腕×2", "枪×2", "刀×1"}, slts=>{
 				foreach(int slot in slts)
 				{
 					switch(slot)
@@ -80,7 +80,7 @@ public class MainStory007 : StoryTask
 						break;
 					}
 				}
-			}));
+			});
 		});
 		AddDialog("zhujue", "谢袁师傅");
 		AddDialog("linrushu", "师叔，你知道煞血教在哪里吗？");

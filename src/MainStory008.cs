@@ -79,7 +79,7 @@ public class MainStory008 : StoryTask
 					case "煞血教弟子1":
 						if ((bool)obj)
 						{
-							mGameCtl.awardLayout.ShowSelect("击败煞血教弟子，从下面选择两项奖励吧！", 2, new string[]{"毒袖针×1", "枪×2", "属性点+4", "剑×2", "刀×1"}, (slts=>{
+							mGameCtl.awardLayout.ShowSelect("击败煞血教弟子，从下面选择两项奖励吧！", 2, new string[]{"毒袖针×1", "枪×2", "属性点+4", "剑×2", "刀×1"}, slts=>{
 								foreach(int slot in slts)
 								{
 									switch(slot)
@@ -102,7 +102,7 @@ public class MainStory008 : StoryTask
 									}
 
 								}
-							}));
+							});
 							mChapterDialog.Next();
 						}
 					break;
@@ -111,7 +111,7 @@ public class MainStory008 : StoryTask
 						{
 							// Win only: 3 of 7 options. Index 4 calls ChangeFood(6) and index 5
 							// adds 300 gold.
-							mGameCtl.awardLayout.ShowSelect("击败赵东云，从下面选择三项奖励吧！", 3, new string[]{"闪避镜×1", "抗伤盾×1", "铁砂粉×1", "枪×3", "属性点+6", "银两+300", "刀×2"}, (slts=>{
+							mGameCtl.awardLayout.ShowSelect("击败赵东云，从下面选择三项奖励吧！", 3, new string[]{"闪避镜×1", "抗伤盾×1", "铁砂粉×1", "枪×3", "属性点+6", "银两+300", "刀×2"}, slts=>{
 								foreach(int slot in slts)
 								{
 									switch(slot)
@@ -140,7 +140,7 @@ public class MainStory008 : StoryTask
 									}
 
 								}
-							}));
+							});
 							mChapterDialog.Next();
 						}
 					break;

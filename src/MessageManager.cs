@@ -5,7 +5,7 @@ public class MessageManager {
     private static MessageManager mManager;
 
     private MessageManager() {
-        mDelegates = new List<MessageDelegate>(); ;
+        mDelegates = new List<MessageDelegate>();
     }
 
     public static MessageManager GetInstance() {

@@ -64,11 +64,9 @@ public class Utils
     /// <returns></returns>
     public static float ChangeVal(float main,float val)
     {
-        float tmp = val;
         main += val;
         if(main < 0)
         {
-            tmp = main;
             main = 0;
         }
         return main;
@@ -76,22 +74,18 @@ public class Utils
 
     public static double ChangeVal(double main, double val)
     {
-        double tmp = val;
         main += val;
         if(main < 0)
         {
-            tmp = main;
             main = 0;
         }
         return main;
     }
     public static int ChangeVal(int main, int val)
     {
-        int tmp = val;
         main += val;
         if(main < 0)
         {
-            tmp = main;
             main = 0;
         }
         return main;
