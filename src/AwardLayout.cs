@@ -47,19 +47,19 @@ public class AwardLayout : MonoBehaviour
             go.transform.SetParent(sltContent);
             go.transform.localScale = Vector3.one;
 
-            var content_btn = go.transform.Find("Button").GetComponent<Button>();
+            var contentBtn = go.transform.Find("Button").GetComponent<Button>();
             // An award that starts with "w" is shown without its first character, and its tap is
             // handled by the skill branch below.
             if (award.StartsWith("w"))
             {
-                content_btn.GetComponentInChildren<Text>().text = awards[i].Substring(1);
+                contentBtn.GetComponentInChildren<Text>().text = awards[i].Substring(1);
             }
             else
             {
-                content_btn.GetComponentInChildren<Text>().text = awards[i];
+                contentBtn.GetComponentInChildren<Text>().text = awards[i];
             }
 
-            content_btn.onClick.AddListener(delegate
+            contentBtn.onClick.AddListener(delegate
             {
                 // The checks run in this order: "×" first, then "+", then "w", so an award holding
                 // both "×" and "+" is treated as an item.
@@ -71,8 +71,8 @@ public class AwardLayout : MonoBehaviour
                 }
                 else if (award.Contains("+"))
                 {
-                    string temp = award.Split('+')[0];
-                    if (temp == "属性点")
+                    string awardName = award.Split('+')[0];
+                    if (awardName == "属性点")
                     {
                         gameCtl.tipLayout.Show(null, "用来升级人物属性（攻击、生命等等）可以点开队伍面板，在里面升级", true);
                     }
@@ -130,8 +130,8 @@ public class AwardLayout : MonoBehaviour
                     {
                         if (awards[selected].Contains("+"))
                         {
-                            string temp = awards[selected].Split('+')[0];
-                            if (temp == "属性点")
+                            string awardName = awards[selected].Split('+')[0];
+                            if (awardName == "属性点")
                             {
                                 gameCtl.tipLayout.ShowSelect("属性点增加了，是否现在升级属性",
                                     () =>

@@ -41,16 +41,16 @@ public class BattelController : BaseController {
         velocity = Vector2.Distance(firstTrL.position,firstTrR.position)*0.03f;
 
         for (int i = 0; i < layoutAtk.childCount; i++) {
-            Transform tr0 = layoutAtk.GetChild(i);
-            int i2 = i;
-            tr0.GetComponent<Button>().onClick.AddListener(() => {
+            Transform atkTr = layoutAtk.GetChild(i);
+            int index = i;
+            atkTr.GetComponent<Button>().onClick.AddListener(() => {
                 AudioManager.GetInstance().Play("button");
                 layoutAtk.gameObject.SetActive(false);
                 groupL.StartRound();
                 if (mCurrTmp.items != groupL.nolWp) {
                     UseItems();
                 }
-                groupL.GetUnit().Attack(groupR.battleUnits[i2], mCurrTmp.items, 0f);
+                groupL.GetUnit().Attack(groupR.battleUnits[index], mCurrTmp.items, 0f);
             });
         }
         layoutAtk.gameObject.SetActive(false);

@@ -21,7 +21,7 @@ public class ChapterDialogView : MonoBehaviour
     private StoryTask mCurrStoryTask;
     public Image imgBg;
     private bool mCanTap;
-    private float dut;
+    private float mRefreshTime;
     private NormalDlgItem mYanShiItem;
     void Awake()
     {
@@ -36,11 +36,11 @@ public class ChapterDialogView : MonoBehaviour
         // that newly added content stays in view.
         if (mIsRefresh)
         {
-            dut += Time.deltaTime;
+            mRefreshTime += Time.deltaTime;
             mBar.value = 0;
-            if (dut > 0.3f)
+            if (mRefreshTime > 0.3f)
             {
-                dut = 0;
+                mRefreshTime = 0;
                 mIsRefresh = false;
             }
         }
@@ -144,23 +144,23 @@ public class ChapterDialogView : MonoBehaviour
         mCurrSltDlg = go;
         go.transform.SetParent(mContentTr);
         go.transform.localScale = Vector3.one;
-        Transform tr1 = go.transform.Find("BtnL");
-        Transform tr2 = go.transform.Find("BtnR");
-        Button btnL = tr1.GetComponent<Button>();
-        Button btnR = tr2.GetComponent<Button>();
-        Text text = tr1.GetComponentInChildren<Text>();
-        Text text2 = tr2.GetComponentInChildren<Text>();
-        text.text = item.strL;
-        text2.text = item.strR;
+        Transform trL = go.transform.Find("BtnL");
+        Transform trR = go.transform.Find("BtnR");
+        Button btnL = trL.GetComponent<Button>();
+        Button btnR = trR.GetComponent<Button>();
+        Text textL = trL.GetComponentInChildren<Text>();
+        Text textR = trR.GetComponentInChildren<Text>();
+        textL.text = item.strL;
+        textR.text = item.strR;
         // The button with the shorter text stops fitting its height vertically. When both texts
         // are the same length, the right button is the one changed.
-        if (text.text.Length < text2.text.Length)
+        if (textL.text.Length < textR.text.Length)
         {
-            tr1.GetComponent<ContentSizeFitter>().verticalFit = ContentSizeFitter.FitMode.Unconstrained;
+            trL.GetComponent<ContentSizeFitter>().verticalFit = ContentSizeFitter.FitMode.Unconstrained;
         }
         else
         {
-            tr2.GetComponent<ContentSizeFitter>().verticalFit = ContentSizeFitter.FitMode.Unconstrained;
+            trR.GetComponent<ContentSizeFitter>().verticalFit = ContentSizeFitter.FitMode.Unconstrained;
         }
 
         if (item.callL != null)
@@ -188,35 +188,35 @@ public class ChapterDialogView : MonoBehaviour
         mCurrSltDlg = go;
         go.transform.SetParent(mContentTr);
         go.transform.localScale = Vector3.one;
-        Transform tr1 = go.transform.Find("BtnL");
-        Transform tr2 = go.transform.Find("BtnM");
-        Transform tr3 = go.transform.Find("BtnR");
-        Button btnL = tr1.GetComponent<Button>();
-        Button btnM = tr2.GetComponent<Button>();
-        Button btnR = tr3.GetComponent<Button>();
-        Text text = tr1.GetComponentInChildren<Text>();
-        Text text2 = tr2.GetComponentInChildren<Text>();
-        Text text3 = tr3.GetComponentInChildren<Text>();
-        text.text = item.strL;
-        text2.text = item.strM;
-        text3.text = item.strR;
+        Transform trL = go.transform.Find("BtnL");
+        Transform trM = go.transform.Find("BtnM");
+        Transform trR = go.transform.Find("BtnR");
+        Button btnL = trL.GetComponent<Button>();
+        Button btnM = trM.GetComponent<Button>();
+        Button btnR = trR.GetComponent<Button>();
+        Text textL = trL.GetComponentInChildren<Text>();
+        Text textM = trM.GetComponentInChildren<Text>();
+        Text textR = trR.GetComponentInChildren<Text>();
+        textL.text = item.strL;
+        textM.text = item.strM;
+        textR.text = item.strR;
 
         // The shorter buttons stop fitting their height only when one text is strictly the
         // longest. With a tie for the longest, no fitter is changed.
-        if (text.text.Length < text3.text.Length && text2.text.Length < text3.text.Length)
+        if (textL.text.Length < textR.text.Length && textM.text.Length < textR.text.Length)
         {
-            tr1.GetComponent<ContentSizeFitter>().verticalFit = ContentSizeFitter.FitMode.Unconstrained;
-            tr2.GetComponent<ContentSizeFitter>().verticalFit = ContentSizeFitter.FitMode.Unconstrained;
+            trL.GetComponent<ContentSizeFitter>().verticalFit = ContentSizeFitter.FitMode.Unconstrained;
+            trM.GetComponent<ContentSizeFitter>().verticalFit = ContentSizeFitter.FitMode.Unconstrained;
         }
-        else if (text2.text.Length < text.text.Length && text3.text.Length < text.text.Length)
+        else if (textM.text.Length < textL.text.Length && textR.text.Length < textL.text.Length)
         {
-            tr2.GetComponent<ContentSizeFitter>().verticalFit = ContentSizeFitter.FitMode.Unconstrained;
-            tr3.GetComponent<ContentSizeFitter>().verticalFit = ContentSizeFitter.FitMode.Unconstrained;
+            trM.GetComponent<ContentSizeFitter>().verticalFit = ContentSizeFitter.FitMode.Unconstrained;
+            trR.GetComponent<ContentSizeFitter>().verticalFit = ContentSizeFitter.FitMode.Unconstrained;
         }
-        else if (text.text.Length < text2.text.Length && text3.text.Length < text2.text.Length)
+        else if (textL.text.Length < textM.text.Length && textR.text.Length < textM.text.Length)
         {
-            tr1.GetComponent<ContentSizeFitter>().verticalFit = ContentSizeFitter.FitMode.Unconstrained;
-            tr3.GetComponent<ContentSizeFitter>().verticalFit = ContentSizeFitter.FitMode.Unconstrained;
+            trL.GetComponent<ContentSizeFitter>().verticalFit = ContentSizeFitter.FitMode.Unconstrained;
+            trR.GetComponent<ContentSizeFitter>().verticalFit = ContentSizeFitter.FitMode.Unconstrained;
         }
         if (item.call != null)
         {
@@ -281,12 +281,12 @@ public class ChapterDialogView : MonoBehaviour
         }
         if (item is NormalDlgItem)
         {
-            NormalDlgItem item1 = (NormalDlgItem) item;
+            NormalDlgItem normalItem = (NormalDlgItem) item;
             SetBgActive(true);
-            ShowDialog(item1);
-            if (item1.click != null)
+            ShowDialog(normalItem);
+            if (normalItem.click != null)
             {
-                mYanShiItem = item1;
+                mYanShiItem = normalItem;
             }
         }
         else if (item is Select2DlgItem)

@@ -60,19 +60,19 @@ public class JiShi : BuildEntity {
         else if (rand >= 3) {
             // Silver found ranges from 1 to 5, since the upper bound of Random.Range for ints is
             // exclusive.
-            int has = UnityEngine.Random.Range(1, 6);
-            mGameCtl.GetPlayerTeam().ChangeGold(has);
-            MessageManager.GetInstance().SendMessage(MessageManager.Type.Action_ShowResult, "捡到" + has + "两银子");
+            int gold = UnityEngine.Random.Range(1, 6);
+            mGameCtl.GetPlayerTeam().ChangeGold(gold);
+            MessageManager.GetInstance().SendMessage(MessageManager.Type.Action_ShowResult, "捡到" + gold + "两银子");
         }
         else if (rand >= 1) {
             PauseAction();
             // Price per branch is 1 to 10 and the count is 1 to 20, so a sale pays up to 200.
-            int count1 = UnityEngine.Random.Range(1, 11), count2 = UnityEngine.Random.Range(1, 21);
-            mGameCtl.tipLayout.ShowSelect(string.Format("一个路人想{0}两1根从你身上买{1}根树枝（你目前有{2}根）", count1, count2, mGameCtl.GetPlayerTeam().GetPack().CountItems("ShuZhi")), "卖给他", "不卖", () => {
-                if (mGameCtl.GetPlayerTeam().GetPack().FindItems("ShuZhi", count2) != null) {
+            int price = UnityEngine.Random.Range(1, 11), count = UnityEngine.Random.Range(1, 21);
+            mGameCtl.tipLayout.ShowSelect(string.Format("一个路人想{0}两1根从你身上买{1}根树枝（你目前有{2}根）", price, count, mGameCtl.GetPlayerTeam().GetPack().CountItems("ShuZhi")), "卖给他", "不卖", () => {
+                if (mGameCtl.GetPlayerTeam().GetPack().FindItems("ShuZhi", count) != null) {
                     ContinueAction();
-                    mGameCtl.GetPlayerTeam().GetPack().UseItems("ShuZhi", count2);
-                    mGameCtl.GetPlayerTeam().ChangeGold(count1 * count2);
+                    mGameCtl.GetPlayerTeam().GetPack().UseItems("ShuZhi", count);
+                    mGameCtl.GetPlayerTeam().ChangeGold(price * count);
                     return false;
                 }
                 else {

@@ -75,10 +75,10 @@ public class PackLayout : BaseLayout
             CreateItem(its, contentTr, ">>");
         }
         Utils.RemoveAllChilds(pkCotentTr);
-        List<Items> itemsList2 = pack.GetCunKuItemsList();
-        for (int i = 0; i < itemsList2.Count; i++)
+        List<Items> cunKuItemsList = pack.GetCunKuItemsList();
+        for (int i = 0; i < cunKuItemsList.Count; i++)
         {
-            Items its = itemsList2[i];
+            Items its = cunKuItemsList[i];
             CreateItem(its, pkCotentTr, "<<");
         }
     }
@@ -106,16 +106,16 @@ public class PackLayout : BaseLayout
             {
                 // ToCunKu returns a new stack when storage had none of this item. When it returns
                 // null, the matching storage row is found by name and its count goes up by 1.
-                Items the =  pack.ToCunKu(its);
+                Items items = pack.ToCunKu(its);
                 if (its.count==0)
                 {
                     Destroy(item.gameObject);
                 }
                 Text txt = item.transform.Find("TextCount").GetComponent<Text>();
                 txt.text = its.count + string.Empty;
-                if (the != null)
+                if (items != null)
                 {
-                    CreateItem(the, pkCotentTr, "<<");
+                    CreateItem(items, pkCotentTr, "<<");
                 }
                 else
                 {
@@ -123,11 +123,11 @@ public class PackLayout : BaseLayout
                     {
                         if (its.name == pkCotentTr.GetChild(i).Find("TextContent").GetComponent<Text>().text)
                         {
-                            Text txt1 = pkCotentTr.GetChild(i).Find("TextCount").GetComponent<Text>();
+                            Text countText = pkCotentTr.GetChild(i).Find("TextCount").GetComponent<Text>();
                             // This assumes the count text always holds a plain integer, as written
                             // by CreateItem.
-                            int temp = int.Parse(txt1.text);
-                            txt1.text = (temp + 1) + string.Empty;
+                            int count = int.Parse(countText.text);
+                            countText.text = (count + 1) + string.Empty;
                             break;
                         }
                     }
@@ -156,9 +156,9 @@ public class PackLayout : BaseLayout
                         {
                             if (its.name == contentTr.GetChild(i).Find("TextContent").GetComponent<Text>().text)
                             {
-                                Text txt1 = contentTr.GetChild(i).Find("TextCount").GetComponent<Text>();
-                                int temp = int.Parse(txt1.text);
-                                txt1.text = (temp + 1) + string.Empty;
+                                Text countText = contentTr.GetChild(i).Find("TextCount").GetComponent<Text>();
+                                int count = int.Parse(countText.text);
+                                countText.text = (count + 1) + string.Empty;
                                 break;
                             }
                         }

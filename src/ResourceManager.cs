@@ -14,10 +14,10 @@ public class ResourceManager {
     private ResourceManager() {
         mPreferbs = new Dictionary<string, GameObject>();
         mAudios = new Dictionary<string, AudioClip>();
-        GameObject[] prefers = Resources.LoadAll<GameObject>("Prefab/UI");
-        for (int i = 0; i < prefers.Length; i++) {
-            mPreferbs.Add(prefers[i].name, prefers[i]);
-            mUIs.Add(prefers[i].name, prefers[i]);
+        GameObject[] prefabs = Resources.LoadAll<GameObject>("Prefab/UI");
+        for (int i = 0; i < prefabs.Length; i++) {
+            mPreferbs.Add(prefabs[i].name, prefabs[i]);
+            mUIs.Add(prefabs[i].name, prefabs[i]);
         }
 
         LoadAudio();

@@ -98,13 +98,13 @@ public class RewardLayout : BaseLayout
         {
             gameCtl.redPoint.gameObject.SetActive(false);
             mCanStart = false;
-            TimeSpan t1 = new TimeSpan(DateTime.Now.Ticks);
-            TimeSpan t2 = new TimeSpan(saveTime.Ticks);
+            TimeSpan now = new TimeSpan(DateTime.Now.Ticks);
+            TimeSpan unlock = new TimeSpan(saveTime.Ticks);
             // Only Minutes and Seconds are shown, so a wait of an hour or more would drop the
             // hours; with the two-minute cooldown the display stays under 02:00.
-            TimeSpan t3 = t1.Subtract(t2).Duration();
-            int min = t3.Minutes;
-            int sec = t3.Seconds;
+            TimeSpan remaining = now.Subtract(unlock).Duration();
+            int min = remaining.Minutes;
+            int sec = remaining.Seconds;
 
             string minStr = min < 10 ? "0" + min : min + "";
             string secStr = sec < 10 ? "0" + sec : sec + "";

@@ -100,8 +100,8 @@ public class Skill
                     // The state flips before damage so the next frame moves back instead of
                     // hitting again.
                     mSpeller.currActType = BattleActionType.Attack_Back;
-                    int tVal = OnDamage();
-                    if (tVal > 0)
+                    int real = OnDamage();
+                    if (real > 0)
                     {
                         // ShenFa2 resets attack after every landed melee hit.
                         if (mCurrTJSk.type == TJEnum.ShenFa2)

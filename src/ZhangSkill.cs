@@ -27,28 +27,28 @@ public class ZhangSkill : Skill
             if (mCurrTJSk!=null&& 
                 mCurrTJSk.type == TJEnum.ZhangFa1)
             {
-                int val1 = GetTJSk(TJEnum.ZhangFa1).value;
+                int drain = GetTJSk(TJEnum.ZhangFa1).value;
                 int def=0; //防御
                 // Each drain stops at the floors from the description: defence above 0, attack
                 // above 5, speed above 10.
                 if (mTarget.GetUnit().GetDef() > 0)
                 {
-                    mTarget.ChangeDef(-val1);
-                    def += val1;
+                    mTarget.ChangeDef(-drain);
+                    def += drain;
                 }
                 int atk = 0; //攻击
                 if (mTarget.GetUnit().GetAtk() > 5)
                 {
-                    mTarget.ChangeAtk(-val1);
-                    atk += val1;
+                    mTarget.ChangeAtk(-drain);
+                    atk += drain;
                 }
                 int spd = 0; //速度
                 if (mTarget.GetUnit().GetSpd() > 10)
                 {
-                    mTarget.ChangeSpd(-val1);
-                    spd += val1;
+                    mTarget.ChangeSpd(-drain);
+                    spd += drain;
                 }
-                // The speller gains only what was actually drained, up to three times val1.
+                // The speller gains only what was actually drained, up to three times the drain.
                 mSpeller.ChangeAtk(def+atk+spd);
             }
         }
