@@ -116,7 +116,6 @@ public class MainStory001 : StoryTask
             // obj is the battle result as a bool; a loss gives no reward and does not advance the
             // dialog here.
             case MessageManager.Type.Action_EndBattle:
-                Unit u1 = mGameCtl.GetPlayerTeam().units[0];
                 switch (mCurrentBattle)
                 {
                     case "狼1":
